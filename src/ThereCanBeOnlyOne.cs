@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/**
+ * MVP pattern for destroying old instances of an overlapping singleton
+ */
+public class ThereCanBeOnlyOne : MonoBehaviour
+{
+    [Tooltip("Give this a unique identifier, so it knows who killed it")]
+    public string uuid = "";
+    public bool surviveLevelUnload = true;
+    public bool destroyTheOldOne = false;
+
+    /// <summary>
+    /// Static, so the registry persists across scene loads for as long as the domain lives.
+    /// </summary>
+    public static Dictionary<string,ThereCanBeOnlyOne> theOnes =
+        new Dictionary<string, ThereCanBeOnlyOne>();
+
+    void Awake()
+    {
+        if (surviveLevelUnload)
+        {
+            // Called before the duplicate check, so even a losing duplicate is moved to the
+            // persistent scene.
+            DontDestroyOnLoad(gameObject);
+        }
+        if (theOnes.ContainsKey(uuid))
+        {
+            if (destroyTheOldOne)
+            {
+                Destroy(theOnes[uuid].gameObject);
+                // The newcomer replaces the entry with the same uuid, and the old object is
+                // destroyed.
+                theOnes[uuid] = this;
+            }
+            else
+            {
+                // This removes only this component, not its GameObject, so the duplicate object
+                // stays alive.
+                Destroy(this);
+            }
+        }
+        else
+        {
+            theOnes.Add(uuid, this);
+        }
+    }
+}
