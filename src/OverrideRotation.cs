@@ -18,9 +18,8 @@ public class OverrideRotation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // The starting rotation is read in world space but is also applied as localRotation when
-        // overrideLocal is set.
-        initialRotation = target.transform.rotation;
+        // The starting rotation is read in the space in which Update applies it.
+        initialRotation = overrideLocal ? target.transform.localRotation : target.transform.rotation;
         if (boolSignalHost == null) {
             boolSignalHost = gameObject;
         }

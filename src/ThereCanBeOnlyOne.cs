@@ -21,8 +21,7 @@ public class ThereCanBeOnlyOne : MonoBehaviour
     {
         if (surviveLevelUnload)
         {
-            // Called before the duplicate check, so even a losing duplicate is moved to the
-            // persistent scene.
+            // Called before the duplicate check; a losing duplicate is destroyed just after.
             DontDestroyOnLoad(gameObject);
         }
         if (theOnes.ContainsKey(uuid))
@@ -36,9 +35,8 @@ public class ThereCanBeOnlyOne : MonoBehaviour
             }
             else
             {
-                // This removes only this component, not its GameObject, so the duplicate object
-                // stays alive.
-                Destroy(this);
+                // The newcomer loses, and its whole GameObject goes.
+                Destroy(gameObject);
             }
         }
         else

@@ -23,6 +23,51 @@ public class SceneTests
     }
 
     [Fact]
+    public void ThereCanBeOnlyOneKeepsOneObjectPerUuid()
+    {
+        ThereCanBeOnlyOne.theOnes.Clear();
+        ThereCanBeOnlyOne one(string uuid, bool destroyTheOldOne = false, bool surviveLevelUnload = true)
+        {
+            var made = new GameObject().AddComponent<ThereCanBeOnlyOne>();
+            made.uuid = uuid;
+            made.destroyTheOldOne = destroyTheOldOne;
+            made.surviveLevelUnload = surviveLevelUnload;
+            Engine.Step(0.1f);
+            return made;
+        }
+        var first = one("music");
+        var duplicate = one("music");
+        Assert.True(duplicate.gameObject == null && first != null);
+        var replacement = one("music", destroyTheOldOne: true);
+        Assert.True(first.gameObject == null && replacement != null);
+        var local = one("sound", surviveLevelUnload: false);
+        SceneManager.LoadScene(1);
+        Assert.True(replacement != null && local == null);
+    }
+
+    [Fact]
+    public void OverrideRotationSwapsRotationsUnderARotatedParent()
+    {
+        var parent = new GameObject();
+        parent.transform.rotation = Quaternion.Euler(0, 90, 0);
+        var target = new GameObject();
+        target.transform.parent = parent.transform;
+        var signal = new GameObject().AddComponent<SteadyBoolSignal>();
+        signal.signalValue = false;
+        var overrider = signal.gameObject.AddComponent<OverrideRotation>();
+        overrider.target = target;
+        overrider.overrideRotation = new Vector3(0, 0, 45);
+        Engine.Step(0.1f);
+        Assert.True(target.transform.rotation == Quaternion.identity);
+        signal.signalValue = true;
+        Engine.Step(0.1f);
+        Assert.True(target.transform.localRotation == Quaternion.Euler(0, 0, 45));
+        signal.signalValue = false;
+        Engine.Step(0.1f);
+        Assert.True(target.transform.rotation == Quaternion.identity);
+    }
+
+    [Fact]
     public void SimplePathFollowMovesWaitsAndPingPongs()
     {
         var follower = new GameObject().AddComponent<SimplePathFollow>();
