@@ -10,14 +10,6 @@ public class PhysicsTests
         Engine.Reset();
     }
 
-    static GameObject box2D(float x, float y, int layer = 0)
-    {
-        var found = new GameObject { layer = layer };
-        found.AddComponent<BoxCollider2D>();
-        found.transform.position = new Vector3(x, y, 0);
-        return found;
-    }
-
     static GameObject box(Vector3 position, bool isTrigger = false)
     {
         var solid = new GameObject();
@@ -32,11 +24,19 @@ public class PhysicsTests
         var caster = new GameObject().AddComponent<CircleCastAll>();
         caster.objectFilter = 1;
         caster.updateIntervalMin = caster.updateIntervalMax = 1;
-        var near = box2D(0, 1.5f);
+        var near = new GameObject();
         near.AddComponent<BoxCollider2D>();
-        var second = box2D(0, 2.2f);
-        box2D(0, 5);
-        box2D(0.5f, 1, 3);
+        near.AddComponent<BoxCollider2D>();
+        near.transform.position = new Vector3(0, 1.5f, 0);
+        var second = new GameObject();
+        second.AddComponent<BoxCollider2D>();
+        second.transform.position = new Vector3(0, 2.2f, 0);
+        var beyond = new GameObject();
+        beyond.AddComponent<BoxCollider2D>();
+        beyond.transform.position = new Vector3(0, 5, 0);
+        var filtered = new GameObject { layer = 3 };
+        filtered.AddComponent<BoxCollider2D>();
+        filtered.transform.position = new Vector3(0.5f, 1, 0);
         Engine.Step(0.1f);
         Assert.Equal(new[] { near, second }, caster.getGameObjectListSignal());
         Assert.Same(near, caster.getGameObjectSignal());
@@ -52,8 +52,12 @@ public class PhysicsTests
     {
         var caster = new GameObject().AddComponent<CircleCastNearest>();
         caster.objectFilter = -1;
-        var far = box2D(0, 2);
-        var near = box2D(0, 1.2f);
+        var far = new GameObject();
+        far.AddComponent<BoxCollider2D>();
+        far.transform.position = new Vector3(0, 2, 0);
+        var near = new GameObject();
+        near.AddComponent<BoxCollider2D>();
+        near.transform.position = new Vector3(0, 1.2f, 0);
         Engine.Step(0.1f);
         Assert.Same(near, caster.getGameObjectSignal());
         near.transform.position = far.transform.position = away;
@@ -67,9 +71,12 @@ public class PhysicsTests
         var finder = new GameObject().AddComponent<FindAllInRect>();
         finder.objectFilter = -1;
         finder.transform.position = new Vector3(10, 0, 0);
-        var inside = box2D(10.8f, 0);
+        var inside = new GameObject();
         inside.AddComponent<BoxCollider2D>();
-        var atOrigin = box2D(0, 0);
+        inside.AddComponent<BoxCollider2D>();
+        inside.transform.position = new Vector3(10.8f, 0, 0);
+        var atOrigin = new GameObject();
+        atOrigin.AddComponent<BoxCollider2D>();
         Engine.Step(0.1f);
         Assert.Equal(new[] { inside }, finder.getGameObjectListSignal());
         finder.boundsCenterIsRelative = false;
@@ -84,7 +91,9 @@ public class PhysicsTests
         finder.objectFilter = -1;
         finder.transform.localScale = new Vector3(0.5f, 1, 1);
         finder.offset = new Vector3(0, 2, 0);
-        var target = box2D(0, 7.4f);
+        var target = new GameObject();
+        target.AddComponent<BoxCollider2D>();
+        target.transform.position = new Vector3(0, 7.4f, 0);
         Engine.Step(0.1f);
         Assert.Same(target, finder.getGameObjectSignal());
         target.transform.position = new Vector3(0, 7.6f, 0);

@@ -9,40 +9,31 @@ public class SpawnTests
         Engine.Reset();
     }
 
-    static GameObject prefab(string name)
-    {
-        var original = new GameObject(name);
-        original.AddComponent<Rigidbody2D>();
-        Engine.Prefab(original);
-        return original;
-    }
-
-    static List<GameObject> copies(string name)
-    {
-        return Engine.objects.FindAll(gameObject => gameObject.name == name + "(Clone)");
-    }
-
     [Fact]
     public void ChanceSpawnReplacesItselfWithASpawnOnlyByChance()
     {
+        var tree = new GameObject("Tree");
+        Engine.Prefab(tree);
         var forest = new GameObject();
         var sure = new GameObject().AddComponent<ChanceSpawn>();
         var never = new GameObject().AddComponent<ChanceSpawn>();
-        sure.possibleSpawns = never.possibleSpawns = new[] { prefab("Tree") };
+        sure.possibleSpawns = never.possibleSpawns = new[] { tree };
         never.chanceOfSpawning = 0;
         sure.transform.parent = forest.transform;
         sure.transform.position = new Vector3(2, 0, 0);
         Engine.Step(0.1f);
-        Transform tree = Assert.Single(forest.transform.children);
-        Assert.Same(copies("Tree")[0], tree.gameObject);
-        Assert.True(tree.position == new Vector3(2, 0, 0));
+        Transform spawn = Assert.Single(forest.transform.children);
+        Assert.Same(spawn.gameObject, Assert.Single(Engine.objects, gameObject => gameObject.name == "Tree(Clone)"));
+        Assert.True(spawn.position == new Vector3(2, 0, 0));
         Assert.True(sure == null && never == null);
     }
 
     [Fact]
     public void SpawnInterfaceSpawnsAndDestroys()
     {
-        GameObject box = SpawnInterface.Spawn(prefab("Box"));
+        var original = new GameObject("Box");
+        Engine.Prefab(original);
+        GameObject box = SpawnInterface.Spawn(original);
         Assert.True(box.activeInHierarchy);
         Assert.Equal("Box(Clone)", box.name);
         SpawnInterface.Destroy(box);
@@ -52,9 +43,11 @@ public class SpawnTests
     [Fact]
     public void SpawnOnEnableSpawnsAtEachEnableIntoItsContainer()
     {
+        var spark = new GameObject();
+        Engine.Prefab(spark);
         var container = new GameObject();
         var spawner = new GameObject().AddComponent<SpawnOnEnable>();
-        spawner.prefabToSpawn = prefab("Spark");
+        spawner.prefabToSpawn = spark;
         spawner.container = container;
         spawner.transform.position = new Vector3(1, 2, 0);
         Engine.Step(0.1f);
@@ -69,7 +62,8 @@ public class SpawnTests
     {
         var level = new GameObject();
         var marker = new GameObject().AddComponent<SpawnRef>();
-        marker.prefab = prefab("Rock");
+        marker.prefab = new GameObject();
+        Engine.Prefab(marker.prefab);
         marker.transform.parent = level.transform;
         marker.transform.position = new Vector3(3, 0, 0);
         marker.transform.rotation = Quaternion.Euler(0, 0, 90);
@@ -84,8 +78,10 @@ public class SpawnTests
     [Fact]
     public void SimpleRandomSpawnerSpawnsInItsBoundsAndReusesItsPool()
     {
+        var coin = new GameObject();
+        Engine.Prefab(coin);
         var spawner = new GameObject().AddComponent<SimpleRandomSpawner>();
-        spawner.prefabsToSpawn = new[] { prefab("Coin") };
+        spawner.prefabsToSpawn = new[] { coin };
         spawner.transform.position = new Vector3(10, 0, 0);
         spawner.minSpawnDelay = spawner.maxSpawnDelay = 1;
         spawner.usePool = true;
@@ -94,11 +90,11 @@ public class SpawnTests
         Engine.Step(0.5f);
         List<Transform> coins = spawner.container.transform.children;
         Assert.Equal(2, coins.Count);
-        foreach (Transform coin in coins)
+        foreach (Transform spawn in coins)
         {
-            Assert.True(coin.gameObject.activeSelf);
-            Assert.InRange(coin.position.x, 7.5f, 12.5f);
-            Assert.InRange(coin.position.y, -2.5f, 2.5f);
+            Assert.True(spawn.gameObject.activeSelf);
+            Assert.InRange(spawn.position.x, 7.5f, 12.5f);
+            Assert.InRange(spawn.position.y, -2.5f, 2.5f);
         }
         coins[0].gameObject.SetActive(false);
         Engine.Step(1);
@@ -111,7 +107,9 @@ public class SpawnTests
     public void Sprayer2DSpraysWithinItsAngleIntoItsContainer()
     {
         var sprayer = new GameObject().AddComponent<Sprayer2D>();
-        sprayer.sprayedObject = prefab("Drop");
+        sprayer.sprayedObject = new GameObject();
+        sprayer.sprayedObject.AddComponent<Rigidbody2D>();
+        Engine.Prefab(sprayer.sprayedObject);
         sprayer.minSprayDelay = sprayer.maxSprayDelay = 0.5f;
         sprayer.transform.position = new Vector3(0, 5, 0);
         Engine.Step(1);
@@ -129,7 +127,8 @@ public class SpawnTests
     public void GunFiresSalvosFromItsPoseWithTheLongerCooldown()
     {
         var gun = new GameObject().AddComponent<Gun>();
-        gun.bulletPrefab = prefab("Bullet");
+        gun.bulletPrefab = new GameObject("Bullet");
+        Engine.Prefab(gun.bulletPrefab);
         gun.shotsPerSalvo = 2;
         gun.autoSalvo = true;
         gun.transform.position = new Vector3(1, 1, 0);
@@ -140,6 +139,10 @@ public class SpawnTests
             {
                 Engine.Step(0.125f);
             }
+        }
+        List<GameObject> copies(string name)
+        {
+            return Engine.objects.FindAll(gameObject => gameObject.name == name + "(Clone)");
         }
         gun.SetTrigger(true);
         frames(2);

@@ -14,17 +14,10 @@ public class StatTests
         stats = new GameObject().AddComponent<StatCollection>();
     }
 
-    ClampedFloatStat add(string id, float value)
-    {
-        var stat = new ClampedFloatStat { id = id, min = 0, max = 10, value = value };
-        stats.stats = stats.stats.Append(stat).ToArray();
-        return stat;
-    }
-
     [Fact]
     public void ClampedFloatStatClampsAndTellsOnlyOfAChange()
     {
-        var stat = add("hp", 5);
+        var stat = new ClampedFloatStat { id = "hp", min = 0, max = 10, value = 5 };
         var heard = new List<float>();
         stat.listener += (newVal, oldVal, changed) => heard.Add(newVal);
         stat.value = 12;
@@ -36,8 +29,8 @@ public class StatTests
     [Fact]
     public void StatCollectionFindsAStatById()
     {
-        add("hp", 1);
-        var mana = add("mana", 2);
+        var mana = new ClampedFloatStat { id = "mana" };
+        stats.stats = new[] { new ClampedFloatStat { id = "hp" }, mana };
         Assert.Same(mana, stats.getStatObject("mana"));
         Assert.Null(stats.getStatObject("gold"));
     }
@@ -53,7 +46,8 @@ public class StatTests
     [Fact]
     public void TimedStatIncrementerRaisesItsStatWithinTheClamp()
     {
-        var score = add("score", 0);
+        var score = new ClampedFloatStat { id = "score", min = 0, max = 10, value = 0 };
+        stats.stats = new[] { score };
         var incrementer = stats.gameObject.AddComponent<TimedStatIncrementer>();
         incrementer.stats = stats;
         incrementer.statToIncrement = "score";
@@ -67,8 +61,9 @@ public class StatTests
     [Fact]
     public void StatLinkForwardsChangesScaledByTheRatios()
     {
-        var focused = add("a", 10);
-        var linked = add("b", 8);
+        var focused = new ClampedFloatStat { id = "a", min = 0, max = 10, value = 10 };
+        var linked = new ClampedFloatStat { id = "b", min = 0, max = 10, value = 8 };
+        stats.stats = new[] { focused, linked };
         var link = stats.gameObject.AddComponent<StatLink>();
         link.stats = stats;
         link.focusedStatId = "a";
@@ -91,7 +86,8 @@ public class StatTests
             SceneManager.LoadScene(2);
             new GameObject().AddComponent<GameManager>();
             stats = new GameObject().AddComponent<StatCollection>();
-            var health = add("hp", 5);
+            var health = new ClampedFloatStat { id = "hp", min = 0, max = 10, value = 5 };
+            stats.stats = new[] { health };
             var ending = stats.gameObject.AddComponent<StatEndLevel>();
             ending.stats = stats;
             ending.focusedStatId = "hp";
@@ -112,7 +108,8 @@ public class StatTests
     [Fact]
     public void StatThresholdBangTeleportsOnceAfterTheCooldown()
     {
-        var fuel = add("fuel", 5);
+        var fuel = new ClampedFloatStat { id = "fuel", min = 0, max = 10, value = 5 };
+        stats.stats = new[] { fuel };
         var bang = stats.gameObject.AddComponent<StatThresholdBang>();
         bang.stats = stats;
         bang.focusedStatId = "fuel";
