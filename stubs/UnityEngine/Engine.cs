@@ -114,11 +114,11 @@ namespace UnityEngine
         internal static List<T> all<T>()
         {
             var found = new List<T>();
-            foreach (GameObject gameObject in objects)
+            foreach (GameObject gameObject in objects.FindAll(candidate => candidate.activeInHierarchy))
             {
                 foreach (Component component in gameObject.components)
                 {
-                    if (component is T match && gameObject.activeInHierarchy)
+                    if (component is T match)
                     {
                         found.Add(match);
                     }
