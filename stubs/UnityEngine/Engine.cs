@@ -25,9 +25,9 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            foreach (GameObject gameObject in objects.ToArray())
+            foreach (GameObject root in objects.FindAll(gameObject => gameObject.transform.parent == null))
             {
-                gameObject.wake();
+                root.wake();
             }
             broadcast("Start", true);
             broadcast("FixedUpdate");

@@ -64,12 +64,13 @@ namespace UnityEngine
                 component.simulate(deltaTime);
             }
             List<Collider> colliders = Engine.all<Collider>();
+            List<Bounds> boxes = colliders.ConvertAll(collider => collider.box());
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].box().overlaps(colliders[j].box()))
+                    if (colliders[i].gameObject != colliders[j].gameObject && boxes[i].overlaps(boxes[j]))
                     {
                         now.Add((colliders[i], colliders[j]));
                     }
