@@ -13,6 +13,7 @@ public class ClampedFloatStat
     public float max;
     public StatListener listener;
 
+    [SerializeField]
     private float storedValue;
 
     public float value

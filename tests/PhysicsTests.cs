@@ -203,7 +203,9 @@ public class PhysicsTests
     [Fact]
     public void PlayerRigidbodyCarryToolGrabsPullsAndThrows()
     {
-        var tool = new GameObject().AddComponent<PlayerRigidbodyCarryTool>();
+        // The camera sits inside the player's own body, which the ray does not meet.
+        var tool = box(Vector3.zero).AddComponent<PlayerRigidbodyCarryTool>();
+        tool.gameObject.AddComponent<Rigidbody>();
         tool.player_camera = new GameObject().transform;
         tool.phys_dragger = new GameObject().transform;
         var crate = box(new Vector3(0, 0, 3)).AddComponent<Rigidbody>();

@@ -32,10 +32,22 @@ public class SpawnTests
     public void SpawnInterfaceSpawnsAndDestroys()
     {
         var original = new GameObject("Box");
+        var stats = original.AddComponent<StatCollection>();
+        stats.stats = new[] { new ClampedFloatStat { id = "hp", max = 100 } };
+        stats.stats[0].value = 50;
+        var incrementer = original.AddComponent<TimedStatIncrementer>();
+        incrementer.stats = stats;
+        incrementer.statToIncrement = "hp";
         Engine.Prefab(original);
         GameObject box = SpawnInterface.Spawn(original);
+        GameObject other = SpawnInterface.Spawn(original);
         Assert.True(box.activeInHierarchy);
         Assert.Equal("Box(Clone)", box.name);
+        Engine.Step(1);
+        // Each copy raises its own stat from the starting value; the prefab's stays.
+        Assert.Equal(51, box.GetComponent<StatCollection>().stats[0].value);
+        Assert.Equal(51, other.GetComponent<StatCollection>().stats[0].value);
+        Assert.Equal(50, stats.stats[0].value);
         SpawnInterface.Destroy(box);
         Assert.True(box == null);
     }

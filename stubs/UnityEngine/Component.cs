@@ -32,14 +32,6 @@ namespace UnityEngine
         {
         }
 
-        internal Component copy(GameObject owner)
-        {
-            var clone = (Component)MemberwiseClone();
-            clone.gameObject = owner;
-            clone.awoken = clone.isEnabled = clone.started = false;
-            return clone;
-        }
-
         internal override void destroy()
         {
             if (isEnabled)

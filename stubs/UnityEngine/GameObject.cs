@@ -166,19 +166,46 @@ namespace UnityEngine
             transform.attach(null);
         }
 
+        /// <summary>
+        /// A copy of this object, its components and its children; a serialized reference to a
+        /// part of the original points at the matching part of the copy.
+        /// </summary>
         internal GameObject copy()
         {
+            var parts = new Dictionary<Object, Object>();
+            GameObject clone = copy(parts);
+            foreach (KeyValuePair<Object, Object> pair in parts)
+            {
+                if (pair.Key is Component && !(pair.Key is Transform))
+                {
+                    copyFields(pair.Key, pair.Value, parts);
+                }
+            }
+            return clone;
+        }
+
+        /// <summary>
+        /// Copies names, poses, layer, active state and children, and makes each component anew;
+        /// every part is recorded with its copy.
+        /// </summary>
+        GameObject copy(Dictionary<Object, Object> parts)
+        {
             var clone = new GameObject(name) { layer = layer, activeSelf = activeSelf };
+            parts[this] = clone;
+            parts[transform] = clone.transform;
             clone.transform.localPosition = transform.localPosition;
             clone.transform.localRotation = transform.localRotation;
             clone.transform.localScale = transform.localScale;
             foreach (Component component in components)
             {
-                clone.components.Add(component.copy(clone));
+                var part = (Component)System.Activator.CreateInstance(component.GetType());
+                part.gameObject = clone;
+                parts[component] = part;
+                clone.components.Add(part);
             }
             foreach (Transform child in transform.children)
             {
-                child.gameObject.copy().transform.attach(clone.transform);
+                child.gameObject.copy(parts).transform.attach(clone.transform);
             }
             return clone;
         }

@@ -10,13 +10,17 @@ namespace UnityEngine
 
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
+        /// <summary>
+        /// The nearest collider the ray meets; as in the engine, one it starts inside is not met.
+        /// </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
             bool found = false;
             foreach (Collider collider in Engine.all<Collider>())
             {
-                if (cast(origin, direction, collider.box(), maxDistance, out float distance) && (!found || distance < hitInfo.distance))
+                Bounds box = collider.box();
+                if (!box.contains(origin) && cast(origin, direction, box, maxDistance, out float distance) && (!found || distance < hitInfo.distance))
                 {
                     found = true;
                     hitInfo = new RaycastHit { collider = collider, rigidbody = collider.attachedRigidbody, point = origin + direction.normalized * distance, distance = distance };
