@@ -23,16 +23,6 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Whether the point lies in the box or on its surface.
-        /// </summary>
-        internal bool contains(Vector3 point)
-        {
-            return min.x <= point.x && point.x <= max.x
-                && min.y <= point.y && point.y <= max.y
-                && min.z <= point.z && point.z <= max.z;
-        }
-
-        /// <summary>
         /// Whether the boxes overlap or touch.
         /// </summary>
         internal bool overlaps(Bounds other)

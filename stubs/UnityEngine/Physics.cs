@@ -20,7 +20,7 @@ namespace UnityEngine
             foreach (Collider collider in Engine.all<Collider>())
             {
                 Bounds box = collider.box();
-                if (!box.contains(origin) && cast(origin, direction, box, maxDistance, out float distance) && (!found || distance < hitInfo.distance))
+                if (!box.overlaps(new Bounds(origin, Vector3.zero)) && cast(origin, direction, box, maxDistance, out float distance) && (!found || distance < hitInfo.distance))
                 {
                     found = true;
                     hitInfo = new RaycastHit { collider = collider, rigidbody = collider.attachedRigidbody, point = origin + direction.normalized * distance, distance = distance };
