@@ -98,7 +98,7 @@ public class FindAllInRect : MonoBehaviour, IGameObjectListSignal, IGameObjectSi
     }
 
     void OnDrawGizmos() {
-        // The gizmo always adds the position, even when the centre is not relative.
-        Gizmos.DrawWireCube(bounds.center + transform.position, bounds.size);
+        // The gizmo shows the rectangle searched, offset by the position only when relative.
+        Gizmos.DrawWireCube(boundsCenterIsRelative ? bounds.center + transform.position : bounds.center, bounds.size);
     }
 }

@@ -29,6 +29,7 @@ public class OverlapBool : MonoBehaviour, IBoolSignal  {
     private ReactionState reactionState;
 
     private bool overlapped = false;
+    private int overlaps; // objects inside now; overlapped holds while any is
     private float countdown;
 
     private bool lastState;
@@ -142,11 +143,11 @@ public class OverlapBool : MonoBehaviour, IBoolSignal  {
 	}
 
     void OnTriggerEnter() {
-        overlapped = true;
+        overlapped = ++overlaps > 0;
     }
 
     void OnTriggerExit() {
-        overlapped = false;
+        overlapped = --overlaps > 0;
     }
 
     /// <summary>
@@ -162,8 +163,10 @@ public class OverlapBool : MonoBehaviour, IBoolSignal  {
 
     /// <summary>
     /// Disabling ends any reaction, so a while-overlapped signal returns to its released value.
+    /// Overlaps end with no exit then and enter again on enable, so the count starts over.
     /// </summary>
     void OnDisable() {
+        overlaps = 0;
         EndReaction();
     }
 

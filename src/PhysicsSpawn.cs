@@ -50,9 +50,9 @@ public class PhysicsSpawn : MonoBehaviour
     {
         if (triggerEvent == TriggerEvent.Enter)
         {
-            // The contact normal is a direction, yet it is passed as Euler angles in degrees.
+            // The spawn's up is turned to the contact normal.
             var contact = col.contacts[0];
-            SpawnObjectAt(contact.point, Quaternion.Euler(contact.normal));
+            SpawnObjectAt(contact.point, Quaternion.FromToRotation(Vector3.up, contact.normal));
         }
     }
 
@@ -60,8 +60,9 @@ public class PhysicsSpawn : MonoBehaviour
     {
         if (triggerEvent == TriggerEvent.Exit)
         {
-            var contact = col.contacts[0];
-            SpawnObjectAt(contact.point, Quaternion.Euler(contact.normal));
+            // A collision that ends has no contacts, so the spawn copies the leaving object's pose.
+            var tx = col.gameObject.transform;
+            SpawnObjectAt(tx.position, tx.rotation);
         }
     }
 }

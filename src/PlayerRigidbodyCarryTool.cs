@@ -13,6 +13,7 @@ public class PlayerRigidbodyCarryTool : MonoBehaviour {
 
     private float temp_drag = 5f;
     private float temp_drag_ang = 5f;
+    private bool throwPressed;
 
 	
 	// Update is called once per frame
@@ -29,6 +30,10 @@ public class PlayerRigidbodyCarryTool : MonoBehaviour {
                 }
             }
         }
+        // A press in a frame with no physics step is kept for the next one.
+        if (Input.GetKeyDown(KeyCode.E)) {
+            throwPressed = true;
+        }
     }
 
     /// <summary>
@@ -41,6 +46,7 @@ public class PlayerRigidbodyCarryTool : MonoBehaviour {
         r.drag = temp_drag;
         r.angularDrag = temp_drag_ang;
         r.useGravity = false;
+        throwPressed = false;
         while (Input.GetMouseButton(0)) {
             Vector3 vel = (phys_dragger.position - r.position).normalized;
             // The pull speed is capped at 1; for example a body 3 units away changes velocity by 1
@@ -48,7 +54,7 @@ public class PlayerRigidbodyCarryTool : MonoBehaviour {
             float d = Mathf.Min(Vector3.Distance(r.transform.position, phys_dragger.position), 1f);
             r.AddForce(vel * d, ForceMode.VelocityChange);
 
-            if (Input.GetKeyDown(KeyCode.E)) {
+            if (Input.GetKeyDown(KeyCode.E) || throwPressed) {
                 r.AddForce(player_camera.transform.forward * throwForce, ForceMode.Impulse);
 
                 r.drag = oldDrag;

@@ -57,9 +57,9 @@ public class Reparenter : MonoBehaviour {
 
     private void OnTriggerEnter(Collider col) {
         if (triggerEvent == TriggerEvent.Enter) {
-            // A new ride is allowed before the first ride, or once waitToRideAgain has passed
-            // since the last one ended.
-            if (!rodeOnce || timePassed >= waitToRideAgain) {
+            // A new ride is allowed before the first ride, or where riding again is permitted
+            // once waitToRideAgain has passed since the last one ended.
+            if (!rodeOnce || (permitRidingAgain && timePassed >= waitToRideAgain)) {
                 reparent(col.transform);
             }
         }
@@ -67,15 +67,17 @@ public class Reparenter : MonoBehaviour {
 
     private void OnTriggerExit(Collider col) {
         if (triggerEvent == TriggerEvent.Exit) {
-            if (!rodeOnce || timePassed >= waitToRideAgain) {
+            if (!rodeOnce || (permitRidingAgain && timePassed >= waitToRideAgain)) {
                 reparent(col.transform);
             }
         }
     }
 
     public void reparent(Transform newParent) {
-        // Calling this while already riding overwrites the saved parent with the current rider.
-        originalParent = objectTransform.parent;
+        // A ride taken over by another rider keeps the parent saved before the first ride.
+        if (!riding) {
+            originalParent = objectTransform.parent;
+        }
         objectTransform.parent = newParent;
         rideStartPos = objectTransform.position;
         rideStartRot = objectTransform.rotation;

@@ -120,10 +120,13 @@ public class SimplePathFollow : MonoBehaviour
         else if (loopStyle == PathLoopStyle.PingPong)
         {
             // PingPong flips direction and steps again, so the end point is not revisited: with
-            // four points it goes 0,1,2,3,2,1,0,1 and so on. A one-point path has no valid
-            // neighbour and keeps flipping into this call.
+            // four points it goes 0,1,2,3,2,1,0,1 and so on. A one-point path has no neighbour
+            // to step to and stays on its point.
             goingForwards = !goingForwards;
-            ContinuePath();
+            if (path.Length > 1)
+            {
+                ContinuePath();
+            }
         }
         else if (loopStyle == PathLoopStyle.NoLoop)
         {
@@ -134,7 +137,7 @@ public class SimplePathFollow : MonoBehaviour
 
     void OnDrawGizmos()
     {
-        if (path != null)
+        if (path != null && path.Length > 0)
         {
             Gizmos.color = Color.green;
             for(int i=1; i<path.Length; i++)

@@ -49,6 +49,8 @@ public class StatLink : MonoBehaviour
             //we're on a new frame, reset the counter
             recentUpdates = 0;
         }
+        // Set before forwarding, so a call back into this listener counts as the same frame.
+        lastUpdate = Time.renderedFrameCount;
 
         // Only the change is forwarded, with decRatio for drops and incRatio for rises; an equal
         // value forwards nothing. A drop from 10 to 7 with decRatio 2 lowers the linked stat by 6.
@@ -60,7 +62,5 @@ public class StatLink : MonoBehaviour
         {
             stats.getStatObject(linkedStatId).value += (newVal - oldVal) * incRatio;
         }
-
-        lastUpdate = Time.renderedFrameCount;
     }
 }

@@ -24,7 +24,8 @@ public class ThereCanBeOnlyOne : MonoBehaviour
             // Called before the duplicate check; a losing duplicate is destroyed just after.
             DontDestroyOnLoad(gameObject);
         }
-        if (theOnes.ContainsKey(uuid))
+        // An entry whose object was destroyed, as by a scene load, counts as none.
+        if (theOnes.ContainsKey(uuid) && theOnes[uuid] != null)
         {
             if (destroyTheOldOne)
             {
@@ -41,7 +42,7 @@ public class ThereCanBeOnlyOne : MonoBehaviour
         }
         else
         {
-            theOnes.Add(uuid, this);
+            theOnes[uuid] = this;
         }
     }
 }

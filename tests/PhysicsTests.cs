@@ -104,10 +104,11 @@ public class PhysicsTests
     [Fact]
     public void OverlapBoolFollowsOverlapsThroughHoldAndDelays()
     {
-        string run(OverlapBool.ActivationType type)
+        string run(OverlapBool.ActivationType type, bool companionInside = false)
         {
             Engine.Reset();
             var sensor = box(Vector3.zero, true).AddComponent<OverlapBool>();
+            box(companionInside ? Vector3.zero : away);
             sensor.activationType = type;
             sensor.initialState = true;
             sensor.requiredHoldToStart = sensor.delayBeforeActivation = sensor.delayBeforeDeactivation = 0.25f;
@@ -124,6 +125,7 @@ public class PhysicsTests
         Assert.Equal("0000111000001110", run(OverlapBool.ActivationType.SetStateWhileOverlappedThenUnset));
         Assert.Equal("0000111111111111", run(OverlapBool.ActivationType.AssignStateOnOverlap));
         Assert.Equal("0000111111110000", run(OverlapBool.ActivationType.ToggleStateOnOverlap));
+        Assert.Equal("0000111111111111", run(OverlapBool.ActivationType.SetStateWhileOverlappedThenUnset, true));
     }
 
     [Fact]
@@ -197,7 +199,11 @@ public class PhysicsTests
         Engine.Step(0.1f);
         GameObject hit = Engine.objects[Engine.objects.Count - 1];
         Assert.Equal("Spark(Clone)", hit.name);
-        Assert.True(hit.transform.position == new Vector3(0.25f, 0, 0));
+        Assert.True(hit.transform.position == new Vector3(0.25f, 0, 0) && hit.transform.up == new Vector3(-1, 0, 0));
+        spawner.triggerEvent = TriggerEvent.Exit;
+        ball.transform.position = new Vector3(3, 0, 0);
+        Engine.Step(0.1f);
+        Assert.True(Engine.objects[Engine.objects.Count - 1].transform.position == new Vector3(3, 0, 0));
     }
 
     [Fact]
@@ -252,6 +258,16 @@ public class PhysicsTests
         platform.transform.position = Vector3.zero;
         Engine.Step(0.125f);
         Assert.Same(platform.transform, rider.transform.parent);
+        rider.permitRidingAgain = false;
+        rider.waitToRideAgain = 0;
+        rider.reparent(new GameObject().transform);
+        Engine.Step(0.5f);
+        Assert.True(rider.transform.parent == null);
+        platform.transform.position = away;
+        Engine.Step(0.1f);
+        platform.transform.position = Vector3.zero;
+        Engine.Step(0.1f);
+        Assert.True(rider.transform.parent == null);
     }
 
     [Fact]

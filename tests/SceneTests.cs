@@ -42,7 +42,7 @@ public class SceneTests
         Assert.True(first.gameObject == null && replacement != null);
         var local = one("sound", surviveLevelUnload: false);
         SceneManager.LoadScene(1);
-        Assert.True(replacement != null && local == null);
+        Assert.True(replacement != null && local == null && one("sound") != null);
     }
 
     [Fact]
@@ -98,6 +98,10 @@ public class SceneTests
         }
         Assert.Equal(new[] { 0, 1, 2, 3, 2, 1, 0, 1 }, visited);
         Assert.Equal(4, framesAtTheEnd);
+        follower.path = new[] { follower.path[0] };
+        follower.pathIndex = 0;
+        Engine.Step(1);
+        Assert.True(follower.transform.position == Vector3.zero);
     }
 
     [Fact]

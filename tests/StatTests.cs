@@ -75,6 +75,15 @@ public class StatTests
         Assert.Equal(2, linked.value);
         focused.value = 9;
         Assert.Equal(3, linked.value);
+        var back = stats.gameObject.AddComponent<StatLink>();
+        back.stats = stats;
+        back.focusedStatId = "b";
+        back.linkedStatId = "a";
+        back.decRatio = 0.5f;
+        focused.min = linked.min = -1e6f;
+        Engine.Step(0.1f);
+        focused.value = 5;
+        Assert.True(focused.value > -1e4f);
     }
 
     [Fact]

@@ -108,8 +108,8 @@ namespace UnityEngine
             }
             else
             {
-                send(a, "OnCollision" + phase, collision(a, b));
-                send(b, "OnCollision" + phase, collision(b, a));
+                send(a, "OnCollision" + phase, collision(a, b, phase));
+                send(b, "OnCollision" + phase, collision(b, a, phase));
             }
         }
 
@@ -126,9 +126,9 @@ namespace UnityEngine
 
         /// <summary>
         /// The contact is at the centre of the overlap; its normal runs along the axis of least
-        /// overlap, from the other box toward this one.
+        /// overlap, from the other box toward this one. On Exit, as in the engine, there is none.
         /// </summary>
-        static Collision collision(Collider self, Collider other)
+        static Collision collision(Collider self, Collider other, string phase)
         {
             Bounds mine = self.box();
             Bounds theirs = other.box();
@@ -150,7 +150,7 @@ namespace UnityEngine
                 normal = new Vector3(0, 0, apart.z < 0 ? -1 : 1);
             }
             var contact = new ContactPoint { point = (low + high) * 0.5f, normal = normal };
-            return new Collision { gameObject = other.gameObject, contacts = new[] { contact } };
+            return new Collision { gameObject = other.gameObject, contacts = phase == "Exit" ? new ContactPoint[0] : new[] { contact } };
         }
     }
 }

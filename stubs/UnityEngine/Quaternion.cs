@@ -34,6 +34,26 @@ namespace UnityEngine
             return about(y, 0, 1, 0) * about(x, 1, 0, 0) * about(z, 0, 0, 1);
         }
 
+        /// <summary>
+        /// The shortest turn from one direction to the other; opposite directions turn half a
+        /// circle about an axis at right angles to them.
+        /// </summary>
+        public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
+        {
+            Vector3 from = fromDirection.normalized;
+            Vector3 to = toDirection.normalized;
+            float dot = from.x * to.x + from.y * to.y + from.z * to.z;
+            if (dot < -0.99999f)
+            {
+                to = System.MathF.Abs(from.x) < 0.9f ? new Vector3(1, 0, 0) : Vector3.up;
+                dot = -1;
+            }
+            // The half-way turn: the cross product of from and to, with w = 1 + cos(angle).
+            var turn = new Quaternion(from.y * to.z - from.z * to.y, from.z * to.x - from.x * to.z, from.x * to.y - from.y * to.x, 1 + dot);
+            float length = System.MathF.Sqrt(turn.x * turn.x + turn.y * turn.y + turn.z * turn.z + turn.w * turn.w);
+            return new Quaternion(turn.x / length, turn.y / length, turn.z / length, turn.w / length);
+        }
+
         static Quaternion about(float degrees, float axisX, float axisY, float axisZ)
         {
             float half = degrees * System.MathF.PI / 360;
