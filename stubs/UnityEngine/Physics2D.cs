@@ -42,7 +42,7 @@ namespace UnityEngine
                 box.size += new Vector3(2 * radius, 2 * radius, 0);
                 if (Physics.cast(origin, direction, box, distance, out float along))
                 {
-                    Vector3 point = (Vector3)origin + ((Vector3)direction).normalized * along;
+                    Vector3 point = origin + direction.normalized * along;
                     hits.Add(new RaycastHit2D { collider = collider, point = point, distance = along });
                 }
             }
