@@ -28,8 +28,8 @@ public class OverlapBool : MonoBehaviour, IBoolSignal  {
     }
     private ReactionState reactionState;
 
-    private bool overlapped = false;
-    private int overlaps; // objects inside now; overlapped holds while any is
+    private int overlaps; // objects inside now
+    private bool overlapped { get { return overlaps > 0; } }
     private float countdown;
 
     private bool lastState;
@@ -143,11 +143,11 @@ public class OverlapBool : MonoBehaviour, IBoolSignal  {
 	}
 
     void OnTriggerEnter() {
-        overlapped = ++overlaps > 0;
+        overlaps++;
     }
 
     void OnTriggerExit() {
-        overlapped = --overlaps > 0;
+        overlaps--;
     }
 
     /// <summary>

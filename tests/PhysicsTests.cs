@@ -126,6 +126,17 @@ public class PhysicsTests
         Assert.Equal("0000111111111111", run(OverlapBool.ActivationType.AssignStateOnOverlap));
         Assert.Equal("0000111111110000", run(OverlapBool.ActivationType.ToggleStateOnOverlap));
         Assert.Equal("0000111111111111", run(OverlapBool.ActivationType.SetStateWhileOverlappedThenUnset, true));
+        Engine.Reset();
+        var held = box(Vector3.zero, true).AddComponent<OverlapBool>();
+        held.initialState = true;
+        var leaver = box(Vector3.zero);
+        Engine.Step(0.1f);
+        held.gameObject.SetActive(false);
+        leaver.transform.position = away;
+        Engine.Step(0.1f);
+        held.gameObject.SetActive(true);
+        Engine.Step(0.1f);
+        Assert.False(held.getBoolSignal());
     }
 
     [Fact]
