@@ -152,11 +152,7 @@ namespace UnityEngine
             {
                 foreach (Component component in gameObject.components.ToArray())
                 {
-                    if (component.awoken)
-                    {
-                        Engine.send(component, "OnDestroy");
-                    }
-                    component.destroyed = true;
+                    component.destroy();
                 }
                 gameObject.transform.destroyed = true;
                 gameObject.destroyed = true;
